@@ -1,0 +1,6 @@
+public class resfinder
+{
+    public resfinder()
+    {
+    }
+}

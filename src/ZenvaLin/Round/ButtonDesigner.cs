@@ -4,6 +4,7 @@ using System.Text;
 using System.Web.UI.WebControls;
 using System.ComponentModel.Design;
 using System.Drawing;
+using System.Web.UI.Design;
 
 namespace ZenvaLin.Round
 {
@@ -46,6 +47,15 @@ namespace ZenvaLin.Round
                 }
                 return _actionLists;
             }
+        }
+    }
+
+    // The hover colours and alphas of RoundButton, as ActionListDDL gives them for RoundDropDownList.
+    class ActionListButton : ActionListDDL
+    {
+        public ActionListButton(ControlDesigner parent)
+            : base(parent)
+        {
         }
     }
 }

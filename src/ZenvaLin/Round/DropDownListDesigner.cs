@@ -102,8 +102,11 @@ namespace ZenvaLin.Round
     {
         private DesignerActionItemCollection _items;
 
-        private DropDownListDesigner _parent;
-        public ActionListDDL(DropDownListDesigner parent)
+        private ControlDesigner _parent;
+        // The property names read are the normal ones with this suffix; item labels start with Label.
+        protected string Suffix = "Hover";
+        protected string Label = "Hover ";
+        public ActionListDDL(ControlDesigner parent)
             : base(parent.Component)
         {
             _parent = parent;
@@ -114,13 +117,13 @@ namespace ZenvaLin.Round
             get
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor TopColor = TypeDescriptor.GetProperties(ctrl)["TopColorHover"];
+                PropertyDescriptor TopColor = TypeDescriptor.GetProperties(ctrl)["TopColor" + Suffix];
                 return (System.Drawing.Color)TopColor.GetValue(ctrl);
             }
             set
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor TopColor = TypeDescriptor.GetProperties(ctrl)["TopColorHover"];
+                PropertyDescriptor TopColor = TypeDescriptor.GetProperties(ctrl)["TopColor" + Suffix];
                 TopColor.SetValue(ctrl, value);
             }
         }
@@ -130,13 +133,13 @@ namespace ZenvaLin.Round
             get
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor BottomColor = TypeDescriptor.GetProperties(ctrl)["BottomColorHover"];
+                PropertyDescriptor BottomColor = TypeDescriptor.GetProperties(ctrl)["BottomColor" + Suffix];
                 return (System.Drawing.Color)BottomColor.GetValue(ctrl);
             }
             set
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor BottomColor = TypeDescriptor.GetProperties(ctrl)["BottomColorHover"];
+                PropertyDescriptor BottomColor = TypeDescriptor.GetProperties(ctrl)["BottomColor" + Suffix];
                 BottomColor.SetValue(ctrl, value);
             }
         }
@@ -146,13 +149,13 @@ namespace ZenvaLin.Round
             get
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor BorderColor = TypeDescriptor.GetProperties(ctrl)["BorderColorHover"];
+                PropertyDescriptor BorderColor = TypeDescriptor.GetProperties(ctrl)["BorderColor" + Suffix];
                 return (System.Drawing.Color)BorderColor.GetValue(ctrl);
             }
             set
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor BorderColor = TypeDescriptor.GetProperties(ctrl)["BorderColorHover"];
+                PropertyDescriptor BorderColor = TypeDescriptor.GetProperties(ctrl)["BorderColor" + Suffix];
                 BorderColor.SetValue(ctrl, value);
             }
         }
@@ -162,13 +165,13 @@ namespace ZenvaLin.Round
             get
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor TopAlpha = TypeDescriptor.GetProperties(ctrl)["TopAlphaHover"];
+                PropertyDescriptor TopAlpha = TypeDescriptor.GetProperties(ctrl)["TopAlpha" + Suffix];
                 return (int)TopAlpha.GetValue(ctrl);
             }
             set
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor TopAlpha = TypeDescriptor.GetProperties(ctrl)["TopAlphaHover"];
+                PropertyDescriptor TopAlpha = TypeDescriptor.GetProperties(ctrl)["TopAlpha" + Suffix];
                 TopAlpha.SetValue(ctrl, value);
             }
         }
@@ -177,13 +180,13 @@ namespace ZenvaLin.Round
             get
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor BottomAlpha = TypeDescriptor.GetProperties(ctrl)["BottomAlphaHover"];
+                PropertyDescriptor BottomAlpha = TypeDescriptor.GetProperties(ctrl)["BottomAlpha" + Suffix];
                 return (int)BottomAlpha.GetValue(ctrl);
             }
             set
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor BottomAlpha = TypeDescriptor.GetProperties(ctrl)["BottomAlphaHover"];
+                PropertyDescriptor BottomAlpha = TypeDescriptor.GetProperties(ctrl)["BottomAlpha" + Suffix];
                 BottomAlpha.SetValue(ctrl, value);
             }
         }
@@ -192,29 +195,27 @@ namespace ZenvaLin.Round
             get
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor BorderAlpha = TypeDescriptor.GetProperties(ctrl)["BorderAlphaHover"];
+                PropertyDescriptor BorderAlpha = TypeDescriptor.GetProperties(ctrl)["BorderAlpha" + Suffix];
                 return (int)BorderAlpha.GetValue(ctrl);
             }
             set
             {
                 IRound ctrl = (IRound)_parent.Component;
-                PropertyDescriptor BorderAlpha = TypeDescriptor.GetProperties(ctrl)["BorderAlphaHover"];
+                PropertyDescriptor BorderAlpha = TypeDescriptor.GetProperties(ctrl)["BorderAlpha" + Suffix];
                 BorderAlpha.SetValue(ctrl, value);
             }
         }
 
         internal virtual void AutoFormat()
         {
-            RoundDropDownList ctrl = (RoundDropDownList)_parent.Component;
-            
             AutoFormatForm af = new AutoFormatForm();
 
-            af.TopColor = ctrl.TopColorHover;
-            af.BottomColor = ctrl.BottomColorHover;
-            af.BorderColor = ctrl.BorderColorHover;
-            af.TopAlpha = ctrl.TopAlphaHover;
-            af.BottomAlpha = ctrl.BottomAlphaHover;
-            af.BorderAlpha = ctrl.BorderAlphaHover;
+            af.TopColor = Top_Color;
+            af.BottomColor = Bottom_Color;
+            af.BorderColor = Border_Color;
+            af.TopAlpha = Top_Alpha;
+            af.BottomAlpha = Bottom_Alpha;
+            af.BorderAlpha = Border_Alpha;
 
             af.Redraw();
             if (af.ShowDialog() == DialogResult.OK)
@@ -235,21 +236,32 @@ namespace ZenvaLin.Round
             if (_items == null)
             {
                 _items = new DesignerActionItemCollection();
-                _items.Add(new DesignerActionMethodItem(this, "AutoFormat", "Hover Auto Format...", true));
+                _items.Add(new DesignerActionMethodItem(this, "AutoFormat", Label + "Auto Format...", true));
 
-                _items.Add(new DesignerActionHeaderItem("Hover Colors", "Hover Colors"));
-                _items.Add(new DesignerActionPropertyItem("Top_Color", "Top Color", "Hover Colors"));
-                _items.Add(new DesignerActionPropertyItem("Bottom_Color", "Bottom Color", "Hover Colors"));
-                _items.Add(new DesignerActionPropertyItem("Border_Color", "Border Color", "Hover Colors"));
-                _items.Add(new DesignerActionHeaderItem("Hover Transparency", "Hover Alpha"));
-                _items.Add(new DesignerActionPropertyItem("Top_Alpha", "Top", "Hover Alpha"));
-                _items.Add(new DesignerActionPropertyItem("Bottom_Alpha", "Bottom", "Hover Alpha"));
-                _items.Add(new DesignerActionPropertyItem("Border_Alpha", "Border", "Hover Alpha"));
+                _items.Add(new DesignerActionHeaderItem(Label + "Colors", Label + "Colors"));
+                _items.Add(new DesignerActionPropertyItem("Top_Color", "Top Color", Label + "Colors"));
+                _items.Add(new DesignerActionPropertyItem("Bottom_Color", "Bottom Color", Label + "Colors"));
+                _items.Add(new DesignerActionPropertyItem("Border_Color", "Border Color", Label + "Colors"));
+                _items.Add(new DesignerActionHeaderItem(Label + "Transparency", Label + "Alpha"));
+                _items.Add(new DesignerActionPropertyItem("Top_Alpha", "Top", Label + "Alpha"));
+                _items.Add(new DesignerActionPropertyItem("Bottom_Alpha", "Bottom", Label + "Alpha"));
+                _items.Add(new DesignerActionPropertyItem("Border_Alpha", "Border", Label + "Alpha"));
                 
                 
 
             }
             return _items;
+        }
+    }
+
+    // The smart-tag list of the normal colours and alphas: ActionListDDL's items read without the hover suffix.
+    class ActionList : ActionListDDL
+    {
+        public ActionList(ControlDesigner parent)
+            : base(parent)
+        {
+            Suffix = string.Empty;
+            Label = string.Empty;
         }
     }
 }

@@ -9,8 +9,22 @@ namespace ZenvaLin.Round
     {
     }
 
-    public class DropDownListDesigner:ControlDesigner
+    public class BaseDesigner:ControlDesigner
     {
+        private DesignerActionListCollection _actionLists = null;
+        public override DesignerActionListCollection ActionLists
+        {
+            get
+            {
+                if (_actionLists == null)
+                {
+                    _actionLists = new DesignerActionListCollection();
+                    _actionLists.AddRange(base.ActionLists);
+                    _actionLists.Add(new ActionList(this));
+                }
+                return _actionLists;
+            }
+        }
     }
     #endregion
 }

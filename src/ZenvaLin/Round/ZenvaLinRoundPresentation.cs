@@ -522,5 +522,246 @@ namespace ZenvaLin.Round
 
 
     }
-    #endregion          
+    #endregion
+
+    #region RoundButton
+    [ToolboxBitmap(typeof(resfinder),"Round.Resources.B.bmp")]
+    [Designer(typeof(ButtonDesigner))]
+    [AspNetHostingPermission(System.Security.Permissions.SecurityAction.Demand, Level = AspNetHostingPermissionLevel.Minimal),AspNetHostingPermission(System.Security.Permissions.SecurityAction.InheritanceDemand, Level = AspNetHostingPermissionLevel.Minimal)]
+    [ToolboxData("<{0}:RoundButton runat=\"server\" Text=\"RoundButton\"></{0}:RoundButton>")]
+    public class RoundButton : System.Web.UI.WebControls.Button, IRound
+    {
+        #region Propertys
+        [Category("Appearance"), Bindable(true),  Localizable(true)]
+        public virtual Color TopColor
+        {
+            get
+            {
+                if (ViewState["TopColor"] == null) return Color.White;
+                else return (Color)this.ViewState["TopColor"];
+            }
+            set
+            {
+                this.ViewState["TopColor"] = value;
+            }
+        }
+
+        [Category("Appearance"), Bindable(true),  Localizable(true)]
+        public virtual Color BottomColor
+        {
+            get
+            {
+                if (ViewState["BottomColor"] == null) return Color.White;
+                else return (Color)this.ViewState["BottomColor"];
+            }
+            set
+            {
+                this.ViewState["BottomColor"] = value;
+            }
+        }
+
+        [Category("Appearance"), Bindable(true),  Localizable(true)]
+        public virtual int BottomAlpha
+        {
+            get
+            {
+                if (ViewState["BottomAlpha"] == null) return 255;
+                else return (int)this.ViewState["BottomAlpha"];
+            }
+            set
+            {
+                if (value < 0) value = 0;
+                if (value > 255) value = 255;
+                this.ViewState["BottomAlpha"] = value;
+                
+            }
+        }
+
+        [Category("Appearance"), Bindable(true),  Localizable(true)]
+        public virtual int TopAlpha
+        {
+            get
+            {
+                if (ViewState["TopAlpha"] == null) return 255;
+                else return (int)this.ViewState["TopAlpha"];
+            }
+            set
+            {
+                if (value < 0) value = 0;
+                if (value > 255) value = 255;
+                this.ViewState["TopAlpha"] = value;
+                
+            }
+        }
+
+        [Category("Appearance"), Bindable(true),  Localizable(true)]
+        public virtual int BorderAlpha
+        {
+            get
+            {
+                if (ViewState["BorderAlpha"] == null) return 255;
+                else return (int)this.ViewState["BorderAlpha"];
+            }
+            set
+            {
+                if (value < 0) value = 0;
+                if (value > 255) value = 255;
+                this.ViewState["BorderAlpha"] = value;
+                
+            }
+        }
+
+        public override Color BorderColor
+        {
+            get
+            {
+                if (ViewState["BorderColor"] == null) return Color.Black;
+                else return (Color)this.ViewState["BorderColor"];
+            }
+            set
+            {
+                this.ViewState["BorderColor"] = value;
+            }
+        }
+
+        [Category("Appearance"), Bindable(true),  Localizable(true)]
+        public virtual Color TopColorHover
+        {
+            get
+            {
+                if (ViewState["TopColorHover"] == null) return Color.White;
+                else return (Color)this.ViewState["TopColorHover"];
+            }
+            set
+            {
+                this.ViewState["TopColorHover"] = value;
+            }
+        }
+
+        [Category("Appearance"), Bindable(true),  Localizable(true)]
+        public virtual Color BottomColorHover
+        {
+            get
+            {
+                if (ViewState["BottomColorHover"] == null) return Color.Black;
+                else return (Color)this.ViewState["BottomColorHover"];
+            }
+            set
+            {
+                this.ViewState["BottomColorHover"] = value;
+            }
+        }
+
+        [Category("Appearance"), Bindable(true),  Localizable(true)]
+        public virtual Color BorderColorHover
+        {
+            get
+            {
+                if (ViewState["BorderColorHover"] == null) return Color.Black;
+                else return (Color)this.ViewState["BorderColorHover"];
+            }
+            set
+            {
+                this.ViewState["BorderColorHover"] = value;
+            }
+        }
+
+        [Category("AppearanceHover"), Bindable(true),  Localizable(true)]
+        public virtual int BottomAlphaHover
+        {
+            get
+            {
+                if (ViewState["BottomAlphaHover"] == null) return 255;
+                else return (int)this.ViewState["BottomAlphaHover"];
+            }
+            set
+            {
+                if (value < 0) value = 0;
+                if (value > 255) value = 255;
+                this.ViewState["BottomAlphaHover"] = value;
+                
+            }
+        }
+
+        [Category("Appearance"), Bindable(true),  Localizable(true)]
+        public virtual int TopAlphaHover
+        {
+            get
+            {
+                if (ViewState["TopAlphaHover"] == null) return 255;
+                else return (int)this.ViewState["TopAlphaHover"];
+            }
+            set
+            {
+                if (value < 0) value = 0;
+                if (value > 255) value = 255;
+                this.ViewState["TopAlphaHover"] = value;
+                
+            }
+        }
+
+        [Category("Appearance"), Bindable(true),  Localizable(true)]
+        public virtual int BorderAlphaHover
+        {
+            get
+            {
+                if (ViewState["BorderAlphaHover"] == null) return 255;
+                else return (int)this.ViewState["BorderAlphaHover"];
+            }
+            set
+            {
+                if (value < 0) value = 0;
+                if (value > 255) value = 255;
+                this.ViewState["BorderAlphaHover"] = value;
+                
+            }
+        }
+        #endregion
+
+        #region Render
+        protected override void AddAttributesToRender(HtmlTextWriter writer)
+        {
+            ParamTrasport pt = new ParamTrasport();
+            pt.T = this.Text;
+            pt.H = Convert.ToInt16(this.Height.Value);
+            pt.W = Convert.ToInt16(this.Width.Value);
+            // the sizes that ButtonDesigner previews
+            if (pt.H == 0) pt.H = 24;
+            if (pt.W == 0) pt.W = 100;
+            if (pt.H < 20) pt.H = 20;
+            if (pt.W < pt.H + 20) pt.W = pt.H + 20;
+            pt.TopColor = Color.FromArgb(this.TopAlpha, this.TopColor);
+            pt.BottomColor = Color.FromArgb(this.BottomAlpha, this.BottomColor);
+            pt.BorderColor = Color.FromArgb(this.BorderAlpha, this.BorderColor);
+            pt.TopColorHover = Color.FromArgb(this.TopAlphaHover, this.TopColorHover);
+            pt.BottomColorHover = Color.FromArgb(this.BottomAlphaHover, this.BottomColorHover);
+            pt.BorderColorHover = Color.FromArgb(this.BorderAlphaHover, this.BorderColorHover);
+
+            pt.FB = pt.FHB = this.Font.Bold;
+            pt.FI = pt.FHI = this.Font.Italic;
+            pt.FO = pt.FHO = this.Font.Overline;
+            pt.FS = pt.FHS = this.Font.Strikeout;
+            pt.FU = pt.FHU = this.Font.Underline;
+            pt.FN = pt.FHN = this.Font.Name;
+            if (!this.Font.Size.Unit.IsEmpty) pt.FSz = pt.FHSz = Convert.ToInt32(this.Font.Size.Unit.Value);
+            pt.FC = pt.FHC = (this.ForeColor.IsEmpty ? Color.Black : this.ForeColor).ToArgb();
+
+            string url = "~/ZenvaLin_Round.axd?t=BUTTON&pt=" + Common.ToBase64(Common.SerializeBinary(pt));
+
+            // the image carries the face and the text: the button itself shows neither
+            this.Width = new Unit(pt.W, UnitType.Pixel);
+            this.Height = new Unit(pt.H, UnitType.Pixel);
+            this.BackColor = Color.Transparent;
+            this.ForeColor = Color.Transparent;
+            this.BorderStyle = BorderStyle.None;
+            writer.AddStyleAttribute(HtmlTextWriterStyle.BackgroundImage, Common.FixupUrl(url));
+            writer.AddStyleAttribute("background-repeat", "no-repeat");
+
+            this.Attributes["onmouseover"] = string.Format("this.style.backgroundPosition='0px -{0}px'", pt.H);
+            this.Attributes["onmouseout"] = "this.style.backgroundPosition='0px 0px'";
+            base.AddAttributesToRender(writer);
+        }
+        #endregion
+    }
+    #endregion
 }

@@ -77,7 +77,8 @@ namespace ZenvaLin.Round
         }
         #endregion
 
-        // Paints the preview of the rounded face from the six values.
+        // Paints the preview of the rounded face from the six values; the picture shows only the
+        // upper (normal) half of the button image, so the hover colours are left unset.
         public void Redraw()
         {
             ParamTrasport pt = new ParamTrasport();
@@ -88,9 +89,6 @@ namespace ZenvaLin.Round
             pt.TopColor = Color.FromArgb(this.TopAlpha, this.TopColor);
             pt.BottomColor = Color.FromArgb(this.BottomAlpha, this.BottomColor);
             pt.BorderColor = Color.FromArgb(this.BorderAlpha, this.BorderColor);
-            pt.TopColorHover = pt.TopColor;
-            pt.BottomColorHover = pt.BottomColor;
-            pt.BorderColorHover = pt.BorderColor;
 
             if (this.picPreview.Image != null) this.picPreview.Image.Dispose();
             this.picPreview.Image = Image.FromStream(new MemoryStream(new RoundButtons().Button(pt)));

@@ -51,6 +51,10 @@ namespace ZenvaLin.Round
 
             MemoryStream Temp = new MemoryStream();
             Button.Save(Temp, ImageFormat.Png);
+            bPen.Dispose();
+            bGrBrush.Dispose();
+            GFX.Dispose();
+            Button.Dispose();
 
             return Temp.ToArray();
         }
@@ -83,6 +87,10 @@ namespace ZenvaLin.Round
 
             MemoryStream Temp = new MemoryStream();
             Button.Save(Temp, ImageFormat.Png);
+            bPen.Dispose();
+            bGrBrush.Dispose();
+            GFX.Dispose();
+            Button.Dispose();
 
             return Temp.ToArray();
         }
@@ -114,6 +122,10 @@ namespace ZenvaLin.Round
            
             MemoryStream Temp = new MemoryStream();
             Button.Save(Temp, ImageFormat.Png);
+            bPen.Dispose();
+            bGrBrush.Dispose();
+            GFX.Dispose();
+            Button.Dispose();
 
             return Temp.ToArray();
         }
@@ -174,7 +186,11 @@ namespace ZenvaLin.Round
 
             draw_round(new Rectangle(0, 0, Width, Height), GFX);
 
-            GFX.DrawString(pt.T, TempFont, new SolidBrush(TempColor), new Rectangle(5, 3, pt.W - 10, pt.H - 6), frm);
+            SolidBrush TempBrush = new SolidBrush(TempColor);
+            GFX.DrawString(pt.T, TempFont, TempBrush, new Rectangle(5, 3, pt.W - 10, pt.H - 6), frm);
+            TempBrush.Dispose();
+            TempFont.Dispose();
+            frm.Dispose();
 
             //hoover
             FromColor = pt.TopColorHover;
@@ -197,11 +213,17 @@ namespace ZenvaLin.Round
 
             draw_round(new Rectangle(0, Height, Width, Height), GFX);
 
-            GFX.DrawString(pt.T, TempFont, new SolidBrush(TempColor), new Rectangle(5, Height + 3, Width - 10, Height - 6), frm);
+            TempBrush = new SolidBrush(TempColor);
+            GFX.DrawString(pt.T, TempFont, TempBrush, new Rectangle(5, Height + 3, Width - 10, Height - 6), frm);
+            TempBrush.Dispose();
+            TempFont.Dispose();
+            frm.Dispose();
 
 
             MemoryStream Temp = new MemoryStream();
             Button.Save(Temp, ImageFormat.Png);
+            GFX.Dispose();
+            Button.Dispose();
 
             return Temp.ToArray();
 
@@ -232,9 +254,13 @@ namespace ZenvaLin.Round
 
 
 
-            GFX.DrawImage(Resources.DDL_arrow, new Rectangle(Width - 21, 0, 16, 42));
+            Image Arrow = Resources.DDL_arrow;
+            GFX.DrawImage(Arrow, new Rectangle(Width - 21, 0, 16, 42));
+            Arrow.Dispose();
             MemoryStream Temp = new MemoryStream();
             Dll.Save(Temp, ImageFormat.Png);
+            GFX.Dispose();
+            Dll.Dispose();
 
             return Temp.ToArray();
 
@@ -267,6 +293,9 @@ namespace ZenvaLin.Round
             g.DrawLine(bPen, RectMiddle.X, rect.Y + rect.Height - 1, RectMiddle.Right, rect.Y + rect.Height - 1);
             g.DrawArc(bPen,
                 new Rectangle(fillrectSec.X, rect.Y, fillrectSec.Width - 1, fillrectSec.Height - 1), -90.0f, 180.0f);
+            bPen.Dispose();
+            brush.Dispose();
+            ctrlPos.Dispose();
         }
     }
 }

@@ -26,8 +26,8 @@ namespace ZenvaLin.Round
             if (width.Value < height.Value+20) width = new Unit(height.Value+20);
              StringBuilder sb;        
                  sb = new StringBuilder();
-                 sb.AppendFormat("<Span style=\"font-size: 12px;  Height:{0}; Width:{1};background-color:#D3EDFA;color:{2};display:inline-block;background-Image=url('{3}'); background-repeat: no-repeat\">",
-                    height,width,Color.LightSlateGray, button.Page.ClientScript.GetWebResourceUrl(typeof(resfinder), "Round.Resources.Round_B_D.jpg"));
+                 sb.AppendFormat("<Span style=\"font-size: 12px;  Height:{0}; Width:{1};background-color:#D3EDFA;color:{2};display:inline-block;background-Image:url('{3}'); background-repeat: no-repeat\">",
+                    height,width,ColorTranslator.ToHtml(Color.LightSlateGray), button.Page.ClientScript.GetWebResourceUrl(typeof(resfinder), "Round.Resources.Round_B_D.jpg"));
                                  sb.Append("</Span>");
             return sb.ToString();
         }

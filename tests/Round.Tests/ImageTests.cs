@@ -48,5 +48,12 @@ namespace ZenvaLin.Round.Tests
             Assert.Equal(new Size(100, 48), Image.FromStream(new MemoryStream(rb.Button(new ParamTrasport()))).Size);
             Assert.Equal(new Size(100, 48), Image.FromStream(new MemoryStream(rb.DDL(new ParamTrasport()))).Size);
         }
+
+        [Fact]
+        public void FileFromUrlDropsOnlyAnExtensionThatIsThere()
+        {
+            Assert.Equal("Round_B_D", Common.FileFromUrl("/Resources/Round_B_D.jpg"));
+            Assert.Equal("ZenvaLin_Round", Common.FileFromUrl("/site/ZenvaLin_Round"));
+        }
     }
 }

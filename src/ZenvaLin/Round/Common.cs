@@ -43,7 +43,7 @@ namespace ZenvaLin.Round
         public static string FileFromUrl(string Url)
         {
             string tmp = Url.Substring(Url.LastIndexOf("/") + 1);
-            return tmp.Substring(0, tmp.LastIndexOf("."));
+            return tmp.LastIndexOf(".") < 0 ? tmp : tmp.Substring(0, tmp.LastIndexOf("."));
         }
 
         internal static ParamTrasport getParamTrasport(String paramT)

@@ -43,7 +43,8 @@ namespace ZenvaLin.Round
         public static string FileFromUrl(string Url)
         {
             string tmp = Url.Substring(Url.LastIndexOf("/") + 1);
-            return tmp.LastIndexOf(".") < 0 ? tmp : tmp.Substring(0, tmp.LastIndexOf("."));
+            int dot = tmp.LastIndexOf(".");
+            return dot < 0 ? tmp : tmp.Substring(0, dot);
         }
 
         internal static ParamTrasport getParamTrasport(String paramT)

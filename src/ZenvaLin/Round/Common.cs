@@ -20,7 +20,7 @@ namespace ZenvaLin.Round
             else
                 sPort = "";
 
-            SSL = HttpContext.Current.Request.ServerVariables["SERVER_PORT_SECURE"]; ;
+            SSL = HttpContext.Current.Request.ServerVariables["SERVER_PORT_SECURE"];
 
             if (SSL != null && SSL != "0")
                 SSL = "https://";
@@ -42,9 +42,9 @@ namespace ZenvaLin.Round
         }
         public static string FileFromUrl(string Url)
         {
-            string tmp = Url.Substring(Url.LastIndexOf("/") + 1);
-            int dot = tmp.LastIndexOf(".");
-            return dot < 0 ? tmp : tmp.Substring(0, dot);
+            string fileName = Url.Substring(Url.LastIndexOf("/") + 1);
+            int dot = fileName.LastIndexOf(".");
+            return dot < 0 ? fileName : fileName.Substring(0, dot);
         }
 
         internal static ParamTrasport getParamTrasport(String paramT)
@@ -57,7 +57,7 @@ namespace ZenvaLin.Round
                 pt = (ParamTrasport)DeSerializeBinary(memStream);
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             return pt;
@@ -65,13 +65,11 @@ namespace ZenvaLin.Round
 
         public static object FromXML(string s, Type t)
         {
-            object a;
             System.IO.StringReader sr = new System.IO.StringReader(s);
             try
             {
                 XmlSerializer ser = new XmlSerializer(t);
-                a = ser.Deserialize(sr);
-                return a;
+                return ser.Deserialize(sr);
             }
             catch
             {
@@ -86,7 +84,7 @@ namespace ZenvaLin.Round
 
         public static string ToXml(object obj)
         {
-            StringWriter TextWriter = new StringWriter();
+            StringWriter writer = new StringWriter();
 
             try
             {
@@ -95,9 +93,9 @@ namespace ZenvaLin.Round
 
                 XmlSerializer xs = new XmlSerializer(obj.GetType());
 
-                xs.Serialize(TextWriter, obj, ns);
+                xs.Serialize(writer, obj, ns);
 
-                return TextWriter.ToString();
+                return writer.ToString();
             }
             catch
             {
@@ -105,7 +103,7 @@ namespace ZenvaLin.Round
             }
             finally
             {
-                TextWriter.Close();
+                writer.Close();
             }
         }
 
@@ -122,7 +120,7 @@ namespace ZenvaLin.Round
             memStream.Position = 0;
             BinaryFormatter deserializer = new BinaryFormatter();
             deserializer.Binder = new RestrictedBinder();
-            object newobj = (object)deserializer.Deserialize(memStream);
+            object newobj = deserializer.Deserialize(memStream);
             memStream.Close();
             return newobj;
         }
@@ -137,8 +135,8 @@ namespace ZenvaLin.Round
 
         public static MemoryStream FromBase64(string s)
         {
-            byte[] xx = Convert.FromBase64String(s);
-            return new MemoryStream(xx);
+            byte[] bytes = Convert.FromBase64String(s);
+            return new MemoryStream(bytes);
         }
 
         // only lets the formatter create types of this library and simple value types

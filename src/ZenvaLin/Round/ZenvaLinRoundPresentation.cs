@@ -1,4 +1,4 @@
-#region Naspaces
+#region Namespaces
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -210,11 +210,11 @@ namespace ZenvaLin.Round
         {
             this.Height = new Unit(this.pt.H - 4, UnitType.Pixel);
             if (this.Width.Value == 0) this.Width = new Unit(180);
-            double xx;
-            if (this.Width.Value != 0) xx = this.Width.Value - this.pt.H - 2;
-            else xx = 20;
+            double inputWidth;
+            if (this.Width.Value != 0) inputWidth = this.Width.Value - this.pt.H - 2;
+            else inputWidth = 20;
 
-            this.Width = new Unit(xx, UnitType.Pixel);
+            this.Width = new Unit(inputWidth, UnitType.Pixel);
             this.BackColor = Color.Transparent;
             this.BorderStyle = BorderStyle.None;
             if (this.isIE6)
@@ -449,8 +449,7 @@ namespace ZenvaLin.Round
 
         protected override void OnPreRender(EventArgs e)
         {
-            ClientScriptManager csm = this.Page.ClientScript;
-            csm.RegisterClientScriptResource(this.GetType(), "Round.Resources.DDLs.js");
+            this.Page.ClientScript.RegisterClientScriptResource(this.GetType(), "Round.Resources.DDLs.js");
 
             string str = "<link href='" + Common.FixupUrl(this.Page.ClientScript.GetWebResourceUrl(this.GetType(), "Round.Resources.DDLs_style.css")) + "' rel='stylesheet' type='text/css' />";
            
@@ -491,10 +490,10 @@ namespace ZenvaLin.Round
             {
                 this.gc.Style.Add(HtmlTextWriterStyle.BackgroundImage, Common.FixupUrl(String.Format(url, "DDL")));
             }
-            string ti = string.Empty;
-            if (this.SelectedIndex < 0 && this.Items.Count > 0) ti = this.Items[0].Text;
-            else if (this.SelectedIndex >= 0) ti = this.Items[this.SelectedIndex].Text;
-            this.gc.InnerText = ti;
+            string selectedText = string.Empty;
+            if (this.SelectedIndex < 0 && this.Items.Count > 0) selectedText = this.Items[0].Text;
+            else if (this.SelectedIndex >= 0) selectedText = this.Items[this.SelectedIndex].Text;
+            this.gc.InnerText = selectedText;
 
             base.CreateChildControls();
         }

@@ -192,7 +192,7 @@ namespace ZenvaLin.Round
             TempFont.Dispose();
             frm.Dispose();
 
-            //hoover
+            //hover
             FromColor = pt.TopColorHover;
             ToColor = pt.BottomColorHover;
             BorderColor = pt.BorderColorHover;
@@ -238,10 +238,10 @@ namespace ZenvaLin.Round
             FromColor = pt.TopColor;
             ToColor = pt.BottomColor;
             BorderColor = pt.BorderColor;
-            Image Dll = new Bitmap(Width, Height * 2, PixelFormat.Format32bppArgb);
+            Image DdlImage = new Bitmap(Width, Height * 2, PixelFormat.Format32bppArgb);
 
             //create a graphics from normal image
-            Graphics GFX = Graphics.FromImage(Dll);
+            Graphics GFX = Graphics.FromImage(DdlImage);
             GFX.SmoothingMode = SmoothingMode.AntiAlias;
             //draw normal
             draw_round(new Rectangle(0, 0, Width, Height), GFX);
@@ -258,9 +258,9 @@ namespace ZenvaLin.Round
             GFX.DrawImage(Arrow, new Rectangle(Width - 21, 0, 16, 42));
             Arrow.Dispose();
             MemoryStream Temp = new MemoryStream();
-            Dll.Save(Temp, ImageFormat.Png);
+            DdlImage.Save(Temp, ImageFormat.Png);
             GFX.Dispose();
-            Dll.Dispose();
+            DdlImage.Dispose();
 
             return Temp.ToArray();
 
@@ -269,7 +269,7 @@ namespace ZenvaLin.Round
         private void draw_round(Rectangle rect, Graphics g)
         {
             int sizeX = (int)Math.Ceiling(Convert.ToDouble(rect.Height) / 2.0);
-            GraphicsPath ctrlPos = new GraphicsPath();
+            GraphicsPath outline = new GraphicsPath();
 
             Rectangle fillrect = new Rectangle(0, rect.Y, sizeX * 2, rect.Height);
             Rectangle RectMiddle = new Rectangle(sizeX, rect.Y, rect.Width - sizeX * 2 - 1, rect.Height);
@@ -281,12 +281,12 @@ namespace ZenvaLin.Round
             Pen bPen = new Pen(BorderColor, 2.0f);
 
 
-            ctrlPos.AddArc(new Rectangle(1, rect.Y, fillrect.Width - 2, fillrect.Height - 1), 90.0f, 180.0f);
+            outline.AddArc(new Rectangle(1, rect.Y, fillrect.Width - 2, fillrect.Height - 1), 90.0f, 180.0f);
              
-            ctrlPos.AddLine(RectMiddle.X, rect.Y, RectMiddle.Right, rect.Y);
-            ctrlPos.AddArc(new Rectangle(fillrectSec.X, rect.Y, fillrectSec.Width - 1,
+            outline.AddLine(RectMiddle.X, rect.Y, RectMiddle.Right, rect.Y);
+            outline.AddArc(new Rectangle(fillrectSec.X, rect.Y, fillrectSec.Width - 1,
                 fillrectSec.Height - 1), -90.0f, 180.0f);
-            g.FillPath(brush, ctrlPos);
+            g.FillPath(brush, outline);
                 
             g.DrawArc(bPen, new Rectangle(1, rect.Y, fillrect.Width - 2, fillrect.Height - 1), 90.0f, 180.0f);
             g.DrawLine(bPen, RectMiddle.X, rect.Y, RectMiddle.Right, rect.Y);
@@ -295,7 +295,7 @@ namespace ZenvaLin.Round
                 new Rectangle(fillrectSec.X, rect.Y, fillrectSec.Width - 1, fillrectSec.Height - 1), -90.0f, 180.0f);
             bPen.Dispose();
             brush.Dispose();
-            ctrlPos.Dispose();
+            outline.Dispose();
         }
     }
 }

@@ -15,7 +15,7 @@ namespace ZenvaLin.Round
             RoundButton button =(RoundButton)Component;
 
             Unit width = button.Width;
-             Unit height = button.Height;
+            Unit height = button.Height;
             // An unset size reads as zero, so defaults apply first and the minimums below still
             // run on them; this keeps the preview box from collapsing.
             if (height.Value == 0) height = new Unit(24);
@@ -24,11 +24,10 @@ namespace ZenvaLin.Round
             // Width is kept at least 20 more than height; for example, height 30 and width 40 give
             // width 50.
             if (width.Value < height.Value+20) width = new Unit(height.Value+20);
-             StringBuilder sb;        
-                 sb = new StringBuilder();
-                 sb.AppendFormat("<Span style=\"font-size: 12px;  Height:{0}; Width:{1};background-color:#D3EDFA;color:{2};display:inline-block;background-Image:url('{3}'); background-repeat: no-repeat\">",
+            StringBuilder sb = new StringBuilder();
+            sb.AppendFormat("<Span style=\"font-size: 12px;  Height:{0}; Width:{1};background-color:#D3EDFA;color:{2};display:inline-block;background-Image:url('{3}'); background-repeat: no-repeat\">",
                     height,width,ColorTranslator.ToHtml(Color.LightSlateGray), button.Page.ClientScript.GetWebResourceUrl(typeof(resfinder), "Round.Resources.Round_B_D.jpg"));
-                                 sb.Append("</Span>");
+            sb.Append("</Span>");
             return sb.ToString();
         }
         DesignerActionListCollection _actionLists = null;
